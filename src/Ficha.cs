@@ -156,6 +156,11 @@ public partial class Ficha : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
 		GetComponent<Collider2D>().enabled = true;
 	}
 
+	void DesactivarCollider()
+	{
+		GetComponent<Collider2D>().enabled = false;
+	}
+
 	
 	public void ActivarFicha(Action<CasillaScript, Ficha> completionHandler)
 	{

@@ -14,7 +14,7 @@ public class GameOptionsPacket
 	public static GameOptionsPacket lastValidPacket;
 
 	/// <summary>
-	/// Counts every seat not set to None, humans and CPUs alike.
+	/// Counts every seat not set to OFF, humans and CPUs alike.
 	/// </summary>
 	public int GetNumberOfPlayers()
 	{
@@ -22,7 +22,7 @@ public class GameOptionsPacket
 
 		foreach (PlayerInfo playerInfo in playersInfo)
 		{
-			if (playerInfo.playerType != PlayerMenuPrincipal.PlayerType.None)
+			if (playerInfo.playerType != PlayerMenuPrincipal.PlayerType.OFF)
 				players++;
 		}
 

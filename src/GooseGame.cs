@@ -290,6 +290,7 @@ public class GooseGame : MonoBehaviour {
 		{
 			int picodolars = PrizeCalculator.CalculateWinPrize(humans, cpus);
 			MonederoTienda.Instance.InsertPicos(picodolars);
+			PlayerStats.SumarJuegosGanados();
 			MyAudioManager.Instance.PlayGanar();
 			
 			yield return new WaitForSeconds(esperaWin);

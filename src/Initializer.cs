@@ -4,6 +4,7 @@ public class Initializer : MonoBehaviour {
 
 	void Awake() {
 		Application.targetFrameRate = 60;
+		PlayerStats.LoadStadistics();
 	}
 
 	void Start() {

@@ -45,6 +45,7 @@ public class MenuPrincipal: MonoBehaviour {
 	void Start2(){
 		canvasOneRectTransform.anchoredPosition = new Vector2 (-canvasSize.width * 2.0f, 0.0f);
 		panelWelcomeRect.anchoredPosition = Vector2.zero;
+		WelcomeScreenStartded();
 	}
 
 	void WelcomeScreenStartded(){
