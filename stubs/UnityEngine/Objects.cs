@@ -26,7 +26,6 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
@@ -75,7 +74,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public Transform transform { get; internal set; }
 
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name, params Type[] types) {
 			this.name = name;
@@ -89,7 +87,6 @@ namespace UnityEngine {
 			foreach (Type t in types) AddComponent(t);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -163,11 +160,9 @@ namespace UnityEngine {
 		GameObject owner;
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } }
 		internal bool awoken, started, live;
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 	}
@@ -243,10 +238,7 @@ namespace UnityEngine {
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent {
-			get { return parentTransform; }
-			set { SetParent(value); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
@@ -260,11 +252,6 @@ namespace UnityEngine {
 		public Quaternion rotation {
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
-		}
-
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 right { get { return rotation * Vector3.right; } }
