@@ -79,6 +79,11 @@ public sealed class MonederoTienda : MonoBehaviour
         UpdateInterface();
     }
 
+    void OnDestroy()
+    {
+        AWSConnect.onAWSInitialized -= HandleonAWSInitialized;
+    }
+
     void HandleonAWSInitialized()
     {
         Debug.Log("Monedero a recibido la orden de AWS inicializado");

@@ -73,12 +73,14 @@ public class RuleTests {
 		App.Resume(human: 16, cpu: 1, roll: 3);
 		App.Do("drag FichaAzul Square19", "wait 2");
 		GoosePlayer human = Object.FindObjectsOfType(typeof(GoosePlayer)).Cast<GoosePlayer>().First(p => p.PlayerColor == 0);
+		Transform card = App.Get<Transform>("Tarjeta0");
+		Func<bool> innCardKept = () => Enumerable.Range(0, card.childCount).Any(i => card.GetChild(i).name == "CardInn(Clone)");
 		Assert.Equal(1, human.TurnosSinJugar);
-		Assert.NotNull(GameObject.Find("CardInn(Clone)"));
+		Assert.True(innCardKept());
 		for (int i = 0; i < 60 && human.TurnosSinJugar > 0; i++) App.Do("wait 0.5");
 		App.Do("wait 3");
 		Assert.Equal(0, human.TurnosSinJugar);
-		Assert.Null(GameObject.Find("CardInn(Clone)"));
+		Assert.False(innCardKept());
 		Assert.Equal(19, App.Square("FichaAzul"));
 	}
 
@@ -133,5 +135,13 @@ public class RuleTests {
 		App.Restart();
 		App.Do("wait 2.5");
 		Assert.Contains("\"150,PUNTOS_BLANCO_ID,TableroDelEspacio\"", File.ReadAllText(Path.Combine(service, "oca.json")));
+	}
+
+	[Fact]
+	public void ALoginAfterAGameShowsTheWalletOfThisRun() {
+		App.Boot(service: Path.Combine(Path.GetTempPath(), "goose-tests", Guid.NewGuid().ToString("N")));
+		App.Do("wait 2.5", "click LoginNo", "click Play", "click Start", "wait 1", "click Pause", "click BackToMenu", "wait 0.5");
+		App.Do("click Store", "click Gift", "click ShopBack", "click FacebookLogin", "click Store");
+		Assert.Equal("200", App.Text("Picodollars"));
 	}
 }

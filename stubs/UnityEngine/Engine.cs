@@ -178,15 +178,20 @@ namespace UnityEngine {
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && c.endOfFrame && Alive(c.owner)) Advance(c);
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
-			while (destroyQueue.Count > 0) {
-				Object o = destroyQueue[0];
-				destroyQueue.RemoveAt(0);
-				DestroyNow(o);
-			}
+			DestroyQueued();
 			if (pendingScene >= 0) {
 				int index = pendingScene;
 				pendingScene = -1;
 				Load(index);
+				DestroyQueued();
+			}
+		}
+
+		static void DestroyQueued() {
+			while (destroyQueue.Count > 0) {
+				Object o = destroyQueue[0];
+				destroyQueue.RemoveAt(0);
+				DestroyNow(o);
 			}
 		}
 
