@@ -35,6 +35,12 @@ public class JobTests {
 		Assert.Contains("text StartLabel", App.Do("click Play", "look"));
 		Assert.Contains("text PlayLabel", App.Do("click OptionsBack", "look"));
 		Assert.Contains("text CreditsLinkLabel", App.Do("click Credits", "look"));
+		TextWriter stdout = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		App.Do("click CreditsLink");
+		Console.SetOut(stdout);
+		Assert.Contains("OpenURL https://example.org/credits", printed.ToString());
 		Assert.Contains("text PlayLabel", App.Do("click InfoBack", "look"));
 		Assert.Contains("text GiftLabel", App.Do("click Store", "look"));
 		Assert.Contains("text PlayLabel", App.Do("click ShopBack", "look"));
