@@ -24,7 +24,7 @@ public static class Commands {
 			break;
 		case "toggle":
 			Toggle t = Touchable<Toggle>(arg, ref result);
-			if (t != null && t.interactable) t.isOn = true;
+			if (t != null && t.interactable) t.isOn = t.group != null || !t.isOn;
 			break;
 		case "type":
 			InputField input = Touchable<InputField>(arg, ref result);
@@ -40,7 +40,11 @@ public static class Commands {
 			break;
 		case "pause": Host.Pause(true); break;
 		case "resume": Host.Pause(false); break;
-		case "wait": Host.Run(Number(arg)); return "";
+		case "wait":
+			float seconds;
+			if (!Number(arg, out seconds)) goto default;
+			Host.Run(seconds);
+			return "";
 		case "look": return Look();
 		default: return "commands: click, toggle, type, slide, drag, tilt, pause, resume, wait, look, quit";
 		}
@@ -49,6 +53,8 @@ public static class Commands {
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static bool Number(string s, out float f) { return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f); }
 
 	/// <summary>The latest active object of that name; a copy's "(Clone)" may be left out.</summary>
 	static GameObject Find(string name) {
@@ -116,7 +122,9 @@ public static class Commands {
 		if (goal != null) to = ScreenPoint(goal.transform);
 		else {
 			string[] xy = target.Split(',');
-			Vector3 point = new Vector3(Number(xy[0]), Number(xy[1]), 0);
+			float x = 0, y = 0;
+			if (xy.Length != 2 || !Number(xy[0], out x) || !Number(xy[1], out y)) return "nothing named " + target + " on screen";
+			Vector3 point = new Vector3(x, y, 0);
 			to = handler.transform is RectTransform ? (Vector2)point + centre : (Vector2)Camera.main.WorldToScreenPoint(point);
 		}
 		PointerEventData e = new PointerEventData { pointerId = 0, position = from };

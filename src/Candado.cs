@@ -7,6 +7,6 @@ public class Candado : MonoBehaviour {
     public void UnLock()
     {
         GetComponent<Image>().sprite = candadoOpen;
-        MenuSoundEffectPlayer.Instance.PlayCompraClip();
+        MenuSoundEffectPlayer.Instance.PlayCandadoOpen();
     }   
 }

@@ -103,12 +103,12 @@ public sealed class MonederoTienda : MonoBehaviour
         string currentListStringed = KDatasetUtils.MakeStringList(comprados, _picodolares);
         string newListStringed = KDatasetUtils.GetNewerStringList(changedDataset.Get("items"), currentListStringed);        
 
-        //comprobar si no son los mismos, para no sincronizar datos sin necesidad
         if (newListStringed != currentListStringed)
-        {
             UpdateValues(newListStringed);
+
+        //comprobar si no son los mismos que en la nube, para no sincronizar datos sin necesidad
+        if (newListStringed != changedDataset.Get("items"))
             SincronizarConAWS();
-        }
         else
             UpdateInterface();
     }

@@ -233,7 +233,7 @@ public class JobTests {
 		App.Do("click Store", "click Gift");
 		Assert.Contains("\"200,PUNTOS_BLANCO_ID\"", File.ReadAllText(Path.Combine(service, "oca.json")));
 		App.Do("click ResetWallet");
-		Assert.Contains("\"Value\":null", File.ReadAllText(Path.Combine(service, "oca.json")));
+		Assert.Contains("\"100,PUNTOS_BLANCO_ID\"", File.ReadAllText(Path.Combine(service, "oca.json")));
 	}
 
 	[Fact]

@@ -135,6 +135,13 @@ public class RuleTests {
 		App.Restart();
 		App.Do("wait 2.5");
 		Assert.Contains("\"150,PUNTOS_BLANCO_ID,TableroDelEspacio\"", File.ReadAllText(Path.Combine(service, "oca.json")));
+
+		service = Path.Combine(Path.GetTempPath(), "goose-tests", Guid.NewGuid().ToString("N"));
+		App.Boot(service: service);
+		App.Do("wait 2.5", "click LoginNo", "click Store", "click Gift", "click Gift", "click ShopBack", "click FacebookLogin");
+		App.Boot(service: service);
+		App.Do("wait 2.5", "click LoginYes", "click Store");
+		Assert.Equal("300", App.Text("Picodollars"));
 	}
 
 	[Fact]
