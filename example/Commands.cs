@@ -122,7 +122,7 @@ public static class Commands {
 		if (goal != null) to = ScreenPoint(goal.transform);
 		else {
 			string[] xy = target.Split(',');
-			float x = 0, y = 0;
+			float x, y;
 			if (xy.Length != 2 || !Number(xy[0], out x) || !Number(xy[1], out y)) return "nothing named " + target + " on screen";
 			Vector3 point = new Vector3(x, y, 0);
 			to = handler.transform is RectTransform ? (Vector2)point + centre : (Vector2)Camera.main.WorldToScreenPoint(point);
