@@ -322,8 +322,8 @@ public static class Scenes {
 		}
 
 		GameObject pause = Button("Pause", canvas, 880, 500, null).gameObject;
-		game.cartelWin = Banner("WinBanner", canvas, game, pause);
-		game.cartelLose = Banner("LoseBanner", canvas, game, pause);
+		game.cartelWin = Banner("WinBanner", canvas, game, pause, "pause.winstandart");
+		game.cartelLose = Banner("LoseBanner", canvas, game, pause, "pause.lose");
 		RectTransform panel = UI("PauseMenu", canvas, 0, 0, 1920, 1080, typeof(Image));
 		MenuPausa menuPausa = panel.gameObject.AddComponent<MenuPausa>();
 		menuPausa.slider = UI("Volume", panel, 0, 100, 400, 40, typeof(Image), typeof(Slider)).GetComponent<Slider>();
@@ -367,10 +367,10 @@ public static class Scenes {
 		return square.GetComponent<CasillaScript>();
 	}
 
-	static CartelWin Banner(string name, Transform canvas, GooseGame game, GameObject pause) {
+	static CartelWin Banner(string name, Transform canvas, GooseGame game, GameObject pause, string titleKey) {
 		RectTransform r = UI(name, canvas, 0, 3000, 900, 500, typeof(Image), typeof(CartelWin));
 		CartelWin banner = r.GetComponent<CartelWin>();
-		banner.title = Label(name + "Title", r, 0, 100, "", 800);
+		banner.title = Translated(name + "Title", r, 0, 100, titleKey);
 		banner.picodollarsShower = Label(name + "Picos", r, 0, 0, "", 400);
 		banner.goToDisable = new[] { pause };
 		Button(name + "Menu", r, 0, -150, game.VolverAlMenuPrincipal);

@@ -45,6 +45,6 @@ public class CartelWin : MonoBehaviour {
 		string localized = DradaniaLocalizator.Instance.GetLocalizedString("gameupdate.win");
 		string winText = string.Format(localized, amount);
 
-		title.text = winText;
+		picodollarsShower.text = winText;
 	}
 }

@@ -62,8 +62,8 @@ public class DradaniaLocalizator
 
         Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
-        // Entries end with "[]" plus the platform newline, e.g. "exit;Salir[]".
-        string[] shittyRetardedProgrammingParsing = txt.text.Split(new string[] { "[]" + System.Environment.NewLine },System.StringSplitOptions.RemoveEmptyEntries);
+        // Entries end with "[]" plus a newline, Windows or Unix, e.g. "exit;Salir[]".
+        string[] shittyRetardedProgrammingParsing = txt.text.Split(new string[] { "[]\r\n", "[]\n" },System.StringSplitOptions.RemoveEmptyEntries);
     
         foreach (string s in shittyRetardedProgrammingParsing)
         {

@@ -99,7 +99,7 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 		// throw.
 		GetComponent<Collider2D>().enabled = false;
 
-		lastPosition = dado.transform.position;
+		actualPosition = lastPosition = dado.transform.position;
 
 		dedo = eventData.pointerId;
 		dado.transform.position = Vector3.Lerp(dado.transform.position, WorldCoordenatesFromPixels(HybridInput.GetInputPosition(dedo,false),dado), 0.1f);

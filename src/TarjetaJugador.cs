@@ -89,8 +89,9 @@ public class TarjetaJugador : MonoBehaviour
     void EliminarCartaAsignada()
     {
         Sequence sequence = DOTween.Sequence();
+        GameObject carta = cartaAsignada;
 
-        sequence.Append(cartaAsignada.transform.DOLocalMoveY(cartaPos.anchoredPosition.y + prefabInitialPositionOffset, 2f).SetEase(Ease.InOutExpo)).OnComplete(() => Destroy(cartaAsignada));
+        sequence.Append(carta.transform.DOLocalMoveY(cartaPos.anchoredPosition.y + prefabInitialPositionOffset, 2f).SetEase(Ease.InOutExpo)).OnComplete(() => Destroy(carta));
     }
 
     /* COLORETE */

@@ -61,6 +61,18 @@ public class JobTests {
 		Assert.Equal("Shop", App.Text("StoreText"));
 		Assert.Equal("logo_english", App.Get<Image>("Logo").sprite.name);
 		Assert.Equal("Undefined", DradaniaLocalizator.Instance.GetLocalizedString("no.such.key"));
+
+		// A language file saved with Windows line endings.
+		string spanish = Path.Combine(AppContext.BaseDirectory, "Resources", "Lang", "Spanish.txt");
+		File.WriteAllText(spanish, "menu.play;Jugar[]\r\nmenu.shop;Tienda[]\r\n");
+		Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
+		try {
+			App.Menu();
+		} finally {
+			Environment.SetEnvironmentVariable("LANG", lang);
+			File.Delete(spanish);
+		}
+		Assert.Equal("Tienda", App.Text("StoreText"));
 	}
 
 	[Fact]
@@ -133,7 +145,8 @@ public class JobTests {
 		Assert.Equal(110, MonederoTienda.Instance.Picodolares);
 		Assert.Equal(1, ES2.Load<int>("pWon"));
 		Assert.False(SavedGamesHelper.HasSavedGame());
-		Assert.Equal("You won 10 picodollars!", App.Text("WinBannerTitle"));
+		Assert.Equal("You win!", App.Text("WinBannerTitle"));
+		Assert.Equal("You won 10 picodollars!", App.Text("WinBannerPicos"));
 		Assert.NotNull(GameObject.Find("Confetti(Clone)"));
 		App.Do("click WinBannerMenu");
 		Assert.Equal("PRELOADER", Host.scene);
