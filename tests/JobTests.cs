@@ -50,13 +50,16 @@ public class JobTests {
 
 	[Fact]
 	public void TextsComeFromTheLanguageFileWithEnglishForOthers() {
-		string lang = Environment.GetEnvironmentVariable("LANG");
-		Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
-		try {
-			App.Menu();
-		} finally {
-			Environment.SetEnvironmentVariable("LANG", lang);
+		void MenuInSpanish() {
+			string lang = Environment.GetEnvironmentVariable("LANG");
+			Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
+			try {
+				App.Menu();
+			} finally {
+				Environment.SetEnvironmentVariable("LANG", lang);
+			}
 		}
+		MenuInSpanish();
 		Assert.Equal("English", DradaniaLocalizator.Instance.language);
 		Assert.Equal("Shop", App.Text("StoreText"));
 		Assert.Equal("logo_english", App.Get<Image>("Logo").sprite.name);
@@ -65,11 +68,9 @@ public class JobTests {
 		// A language file saved with Windows line endings.
 		string spanish = Path.Combine(AppContext.BaseDirectory, "Resources", "Lang", "Spanish.txt");
 		File.WriteAllText(spanish, "menu.play;Jugar[]\r\nmenu.shop;Tienda[]\r\n");
-		Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
 		try {
-			App.Menu();
+			MenuInSpanish();
 		} finally {
-			Environment.SetEnvironmentVariable("LANG", lang);
 			File.Delete(spanish);
 		}
 		Assert.Equal("Tienda", App.Text("StoreText"));
