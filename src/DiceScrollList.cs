@@ -101,8 +101,8 @@ public class DiceScrollList : ScrollList {
         //Instantiate every loaded item
         foreach (Object prefab in prefabs)
         {
-            GameObject temp = Instantiate(prefab) as GameObject;
-            temp.transform.SetParent(virtualContent.transform, false);
+            GameObject icon = Instantiate(prefab) as GameObject;
+            icon.transform.SetParent(virtualContent.transform, false);
         }
 
 
@@ -140,16 +140,16 @@ public class DiceScrollList : ScrollList {
     }
 
     public string LoadSelected() {
-        string temp = string.Empty;
+        string selected = string.Empty;
 
         // Returns an empty string when nothing is saved under this name.
         if (ES2.Exists(gameObject.name))
         {
-            temp = ES2.Load<string>(gameObject.name);
+            selected = ES2.Load<string>(gameObject.name);
         }
         
 
-        return temp;
+        return selected;
     }
 
     public void SaveSelected(string selected)

@@ -38,11 +38,11 @@ public class DoSpiral : MonoBehaviour
     {
         while (true)
         {
-            Vector3 temp = Vector3.zero;
+            Vector3 offset = Vector3.zero;
 
             // Uses the radius computed on the previous frame.
-            temp.x = unit * Mathf.Cos(actualTime * frequency);
-            temp.y = unit * Mathf.Sin(actualTime * frequency);
+            offset.x = unit * Mathf.Cos(actualTime * frequency);
+            offset.y = unit * Mathf.Sin(actualTime * frequency);
 
 
             if (actualTime < expansionTime)
@@ -69,7 +69,7 @@ public class DoSpiral : MonoBehaviour
 
             transform.position = Vector3.Lerp(initialPos, destiny, percTotal);
 
-            transform.position += temp;
+            transform.position += offset;
 
             actualTime += Time.deltaTime;
 

@@ -63,9 +63,9 @@ public class DradaniaLocalizator
         Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
         // Entries end with "[]" plus a newline, Windows or Unix, e.g. "exit;Salir[]".
-        string[] shittyRetardedProgrammingParsing = txt.text.Split(new string[] { "[]\r\n", "[]\n" },System.StringSplitOptions.RemoveEmptyEntries);
+        string[] entries = txt.text.Split(new string[] { "[]\r\n", "[]\n" },System.StringSplitOptions.RemoveEmptyEntries);
     
-        foreach (string s in shittyRetardedProgrammingParsing)
+        foreach (string s in entries)
         {
             // Empty parts are dropped, so "a;;b" still yields two. Extra parts are logged and
             // ignored.

@@ -56,14 +56,14 @@ public class GooseGame : MonoBehaviour {
 	
 	private void initPlayers()
 	{
-		GameOptionsPacket tempPack = GameOptionsPacket.lastValidPacket;
+		GameOptionsPacket gameOptions = GameOptionsPacket.lastValidPacket;
 		
 		players = new System.Collections.Generic.List<GoosePlayer>();
 		
 		for(int i = 0; i < kNumberOfPlayers; i++)
 		{
 			GoosePlayer p;
-			PlayerInfo pack = tempPack.playersInfo[i];
+			PlayerInfo pack = gameOptions.playersInfo[i];
 			// initialSquares is all 1 for a new game and overwritten from the save by
 			// LoadSavedGame before initPlayers runs.
 			var casillaInicio = gooseTable.getCasilla(initialSquares[i]);
@@ -171,9 +171,9 @@ public class GooseGame : MonoBehaviour {
 	}
 	
 	private GoosePlayer getPlayerByNumber(int number) {
-		foreach (var i in players) {
-			if(i.PlayerColor==number)
-				return i;
+		foreach (var player in players) {
+			if(player.PlayerColor==number)
+				return player;
 		}
 		return null;
 	}

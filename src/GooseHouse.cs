@@ -24,8 +24,8 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 	/// </summary>
 	private const float tableroXMax = 13.333f;
 
-	private GameObject dado1temp;
-	private GameObject dado2temp;
+	private GameObject dado1;
+	private GameObject dado2;
 	public GameObject dado { get ; private set; }
 
 	public enum Status {OFF, waiting, moving};
@@ -53,7 +53,7 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 	public void InitialValues() {
 
 		dado.transform.rotation = Quaternion.Euler(new Vector3(UnityEngine.Random.value * 360, UnityEngine.Random.value * 360, UnityEngine.Random.value * 360));
-		dado2temp.transform.rotation = Quaternion.Euler(new Vector3(UnityEngine.Random.value * 360, UnityEngine.Random.value * 360, UnityEngine.Random.value * 360));
+		dado2.transform.rotation = Quaternion.Euler(new Vector3(UnityEngine.Random.value * 360, UnityEngine.Random.value * 360, UnityEngine.Random.value * 360));
 	}
 
 	/// <summary>
@@ -66,9 +66,9 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 
 		dado.transform.localScale = dado.transform.localScale;
 		dado.GetComponent<Rigidbody>().maxAngularVelocity = 110f;
-		dado1temp = dado;
+		dado1 = dado;
 
-		dado2temp = Instantiate(dado) as GameObject;
+		dado2 = Instantiate(dado) as GameObject;
 
 		InitialValues();
 	}
@@ -166,9 +166,9 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 			dado.GetComponent<Rigidbody>().AddForce(velocity, ForceMode.Impulse);
 			// Torque uses the throw direction turned 90 degrees (x, y becomes y, -x) so the die
 			// rolls along its path, plus a small random Z spin.
-			float thor = velocity.y;
+			float velocityY = velocity.y;
 			velocity.y = -velocity.x;
-			velocity.x = thor;
+			velocity.x = velocityY;
 
 			velocity.z = UnityEngine.Random.Range (-0.6f,0.6f);
 			dado.GetComponent<Rigidbody>().maxAngularVelocity = 1000f;
@@ -210,9 +210,9 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 		}
 
 		dado.GetComponent<Rigidbody>().AddForce(velocity, ForceMode.Impulse);
-		float thor = velocity.y;
+		float velocityY = velocity.y;
 		velocity.y = -velocity.x;
-		velocity.x = thor;
+		velocity.x = velocityY;
 
 		velocity.z = UnityEngine.Random.Range (-0.6f,0.6f);
 		dado.GetComponent<Rigidbody>().maxAngularVelocity = 1000f;
@@ -267,19 +267,19 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 	}
 
 	/// <summary>
-	/// Alternates between the two instances; on the first call dado equals dado1temp, so dado2temp
+	/// Alternates between the two instances; on the first call dado equals dado1, so dado2
 	/// comes first.
 	/// </summary>
 	private GameObject GetNotUsedDice() {
-		return dado == dado1temp? dado2temp : dado1temp;
+		return dado == dado1? dado2 : dado1;
 	}
 
 	/// <summary>
 	/// Keeps the object's own Z so dragging moves it only in the board plane.
 	/// </summary>
 	Vector3 WorldCoordenatesFromPixels(Vector2 pixels, GameObject gObject) {
-		Vector3 paco = Camera.main.ScreenToWorldPoint(new Vector3(pixels.x, pixels.y, 0));
-		return new Vector3(paco.x, paco.y, gObject.transform.position.z);
+		Vector3 worldPoint = Camera.main.ScreenToWorldPoint(new Vector3(pixels.x, pixels.y, 0));
+		return new Vector3(worldPoint.x, worldPoint.y, gObject.transform.position.z);
 	}
 	private void ActivateDiceForNonKinematic(GameObject dado) {
 		dado.GetComponent<Rigidbody>().isKinematic = false;
@@ -292,7 +292,7 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 		dado.GetComponent<Collider>().enabled = false;
 	}
 
-	public void HideDiceActualDice() {
+	public void HideActualDice() {
 		MeshRenderer r = dado.GetComponentInChildren<MeshRenderer>();
 		r.material.DOFade(0f, 2f);
 	}

@@ -52,9 +52,9 @@ public class GoosePlayer : MonoBehaviour {
 		default: colorcitoFicha = Color.black; break;
 		}
 
-		UnityEngine.Object paco = Resources.Load(fichaColor);
-		GameObject juanito = Instantiate(paco, casilla.gameObject.transform.position, Quaternion.identity) as GameObject;
-		myFicha = juanito.GetComponent<Ficha>();
+		UnityEngine.Object prefab = Resources.Load(fichaColor);
+		GameObject fichaObject = Instantiate(prefab, casilla.gameObject.transform.position, Quaternion.identity) as GameObject;
+		myFicha = fichaObject.GetComponent<Ficha>();
 		myFicha.Colorizar(colorcitoFicha);
 		myFicha.player = this;
 		myFicha.transform.position = (Vector3)casilla.GetFreePosition(myFicha);
@@ -162,7 +162,7 @@ public class GoosePlayer : MonoBehaviour {
 	}
 
 	public void HideActualDice() {
-		myCasa.HideDiceActualDice();
+		myCasa.HideActualDice();
 	}
 
 	/// <summary>

@@ -14,10 +14,10 @@ public class GooseTable: ScriptableObject {
 	}
 
 	private void RellenarCasillas() {
-		GameObject[] casillasScripts = GameObject.FindGameObjectsWithTag("Casilla");
+		GameObject[] casillaObjects = GameObject.FindGameObjectsWithTag("Casilla");
 		casillas = new CasillaScript[65];
 
-		foreach (GameObject casilla in casillasScripts) {
+		foreach (GameObject casilla in casillaObjects) {
 			CasillaScript s = casilla.GetComponent<CasillaScript>();
 			// A duplicate square number keeps the one found last; a number above 64 throws.
 			casillas[s.numero] = s;

@@ -37,13 +37,13 @@ public class MyAlert : MonoBehaviour
         alert.GetComponent<MyAlert>().Configure(title, description, okAction);
 
         Vector2 ViewportPosition = Camera.main.WorldToScreenPoint(Camera.main.transform.position);
-        RectTransform canvasRect = alert.GetComponent<RectTransform>();
+        RectTransform alertRect = alert.GetComponent<RectTransform>();
 
         alert.transform.SetParent(mainCanvas.transform);
         // Reset after parenting, because SetParent keeps world scale by default and the canvas
         // scale would otherwise resize the alert.
         alert.transform.localScale = Vector3.one;
-        canvasRect.anchoredPosition = new Vector2(0, 0);
+        alertRect.anchoredPosition = new Vector2(0, 0);
  
     }
 

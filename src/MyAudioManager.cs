@@ -46,8 +46,8 @@ public class MyAudioManager : MonoBehaviour {
 
 		// Effect 1 is picked at random from clips 1, 12 and 13 for variety.
 		if (soundEffectNumber == 1) {
-			int[] j = new int[3] {1,12,13};
-			soundEffectNumber = j[UnityEngine.Random.Range(0, j.Length) ];
+			int[] variantes = new int[3] {1,12,13};
+			soundEffectNumber = variantes[UnityEngine.Random.Range(0, variantes.Length) ];
 		} 
 
 		// An index out of range is only logged; negative numbers are not checked.

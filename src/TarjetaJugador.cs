@@ -26,30 +26,30 @@ public class TarjetaJugador : MonoBehaviour
     {
         
         //Creamos la instancia de la carta
-        GameObject temp = Instantiate(GameThemePack.GetCarta(cartaID));
+        GameObject carta = Instantiate(GameThemePack.GetCarta(cartaID));
         // false keeps the prefab's local layout values.
-        temp.transform.SetParent(gameObject.transform, false);
+        carta.transform.SetParent(gameObject.transform, false);
 
-        CartaConfigurator config = temp.GetComponent<CartaConfigurator>();
+        CartaConfigurator config = carta.GetComponent<CartaConfigurator>();
         config.numero.text = numeroCasilla.ToString();
 
         //Damos sonido a la carta
         MyAudioManager.Instance.PlaySoundEffect(config.sound, 0.8f);
 
         //En principio la colocamos en la posición de la rueda para que salga de ahí
-        RectTransform tempRT = temp.GetComponent<RectTransform>();
+        RectTransform cartaRT = carta.GetComponent<RectTransform>();
         // The card starts 70 units left of the wheel's card slot.
-        tempRT.anchoredPosition = cartaPos.anchoredPosition + new Vector2(prefabInitialPositionOffset, 0);
-        tempRT.localRotation = Quaternion.Euler(new Vector3(0f, 0f, -3f));
+        cartaRT.anchoredPosition = cartaPos.anchoredPosition + new Vector2(prefabInitialPositionOffset, 0);
+        cartaRT.localRotation = Quaternion.Euler(new Vector3(0f, 0f, -3f));
 
         //Creamos la secuencia de destrucción y aparición de la carta
         Sequence sequence = DOTween.Sequence();
 
         // The card rises to local Y 50, shakes, then waits before leaving or settling, about 5.9 s
         // in all.
-        sequence.Append(tempRT.DOLocalMoveY(finalPrefabY, 0.4f).SetEase(Ease.InCirc));
+        sequence.Append(cartaRT.DOLocalMoveY(finalPrefabY, 0.4f).SetEase(Ease.InCirc));
 
-        sequence.Append(tempRT.DOPunchPosition(new Vector3(3f,3f,0), 2f));
+        sequence.Append(cartaRT.DOPunchPosition(new Vector3(3f,3f,0), 2f));
 
         sequence.AppendInterval(2.5f);
 
@@ -58,13 +58,13 @@ public class TarjetaJugador : MonoBehaviour
         {
             // OnComplete is attached to the sequence, so the card is destroyed only after the full
             // run, ending 70 below the slot.
-            sequence.Append(tempRT.DOLocalMoveY(cartaPos.anchoredPosition.y + prefabInitialPositionOffset, 1f)).OnComplete(() => Destroy(temp));
+            sequence.Append(cartaRT.DOLocalMoveY(cartaPos.anchoredPosition.y + prefabInitialPositionOffset, 1f)).OnComplete(() => Destroy(carta));
         }
         else
         {
-            sequence.Append(tempRT.DOLocalMoveY(cartaPos.anchoredPosition.y, 1f));
+            sequence.Append(cartaRT.DOLocalMoveY(cartaPos.anchoredPosition.y, 1f));
             // Only the latest kept card is tracked. It leaves when the wheel reaches zero turns.
-            cartaAsignada = temp;
+            cartaAsignada = carta;
         }
     }
 
