@@ -41,7 +41,7 @@ public class DiceScrollList : ScrollList {
 
         if(!string.IsNullOrEmpty(selectedDice)) {
 
-            int savedSelected = diceIDs.IndexOf(LoadSelected());
+            int savedSelected = diceIDs.IndexOf(selectedDice);
             if (savedSelected < 0) savedSelected = 0;
             MoveToSelected(savedSelected);
             

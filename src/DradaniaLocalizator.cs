@@ -13,7 +13,7 @@ public class DradaniaLocalizator
     DradaniaLocalizator()
     {
         string idioma = GetIdioma();
-        this.language = idioma; ;
+        this.language = idioma;
         TextAsset txt = (TextAsset)Resources.Load("Lang/" + idioma, typeof(TextAsset));
 
         //Si no encuentra el archivo del idioma usamos el de ingles

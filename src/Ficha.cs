@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
 
-public partial class Ficha : MonoBehaviour, IBeginDragHandler, IEndDragHandler, IDragHandler
+public class Ficha : MonoBehaviour, IBeginDragHandler, IEndDragHandler, IDragHandler
 {
 
 	public float VelocidadMovimiento = 1f;

@@ -40,8 +40,6 @@ public class GooseGame : MonoBehaviour {
 	}
 	
 	private void LoadTableroPack(){
-		GameOptionsPacket gameOptions = GameOptionsPacket.lastValidPacket;
-		
 		//Tablero pack
 		tablero.SetSprite(GameThemePack.currentGameTheme.tablero);
 		bordeDerecho.SetSprite(GameThemePack.currentGameTheme.bordeSprite);
@@ -149,9 +147,7 @@ public class GooseGame : MonoBehaviour {
 	private void SaveGame(bool withDadoNumber, int dadoNumber = -1)
 	{
 		ES2.Save<bool>(true, "SG");
-		GameOptionsPacket aux = GameOptionsPacket.lastValidPacket;
-		
-		ES2.Save<GameOptionsPacket>(aux, "sPACKET");
+		ES2.Save<GameOptionsPacket>(GameOptionsPacket.lastValidPacket, "sPACKET");
 		ES2.Save(playerInTurn.PlayerColor, "pINTURN");
 		
 		ES2.Save (withDadoNumber, "WithDadoNumber");

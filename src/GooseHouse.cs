@@ -64,11 +64,10 @@ public class GooseHouse : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 
 		dado = Instantiate(Resources.Load(dadoID), CrearPosicionDentroDeCasaParaDado(), Quaternion.identity) as GameObject;
 
-		dado.transform.localScale = dado.transform.localScale;
 		dado.GetComponent<Rigidbody>().maxAngularVelocity = 110f;
 		dado1 = dado;
 
-		dado2 = Instantiate(dado) as GameObject;
+		dado2 = Instantiate(dado);
 
 		InitialValues();
 	}

@@ -57,7 +57,7 @@ public class GoosePlayer : MonoBehaviour {
 		myFicha = fichaObject.GetComponent<Ficha>();
 		myFicha.Colorizar(colorcitoFicha);
 		myFicha.player = this;
-		myFicha.transform.position = (Vector3)casilla.GetFreePosition(myFicha);
+		myFicha.transform.position = casilla.GetFreePosition(myFicha);
 		casilla.SumaFichasQueAlbergo(myFicha);
 	}
 

@@ -23,9 +23,6 @@ public class LockedItem : MonoBehaviour {
 
     public bool isLocked()
     {
-        string sss = gameObject.name;
-        bool vvv = PlayerStats.WonGames < winsToUnlock;
-
-        return vvv;
+        return PlayerStats.WonGames < winsToUnlock;
     }
 }

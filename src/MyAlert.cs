@@ -30,13 +30,10 @@ public class MyAlert : MonoBehaviour
     {
         Canvas mainCanvas = GameObject.Find("Canvas").GetComponent<Canvas>();
 
-        UnityEngine.Object prefab = Resources.Load(alertType);
-        GameObject alert = (GameObject)prefab;
-        alert = Instantiate(alert);
+        GameObject alert = Instantiate((GameObject)Resources.Load(alertType));
 
         alert.GetComponent<MyAlert>().Configure(title, description, okAction);
 
-        Vector2 ViewportPosition = Camera.main.WorldToScreenPoint(Camera.main.transform.position);
         RectTransform alertRect = alert.GetComponent<RectTransform>();
 
         alert.transform.SetParent(mainCanvas.transform);
