@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class EnterGame : MonoBehaviour
 {
-	public PlayerMenuPrincipal[] playersMenus = new PlayerMenuPrincipal[4];
+	public PlayerMenuPrincipal[] playersMenus = new PlayerMenuPrincipal[GooseGame.kNumberOfPlayers];
 	public Toggle picoOca;
 	public Toggle dado;
 	public Toggle tableroClassic;
@@ -165,7 +165,7 @@ public class EnterGame : MonoBehaviour
 				GameThemePack.currentGameTheme = GameThemePackSpace.GetComponent<GameThemePack>();
 
 			// Assumes at least four seat menus, matching the keys written by SaveMenuOptions.
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < GooseGame.kNumberOfPlayers; i++)
 			{
 				playersMenus[i].cpu.isOn = ES2.Load<bool>("player" + i + "cpu");
 				playersMenus[i].desactivado.isOn = ES2.Load<bool>("player" + i + "desactivado");
@@ -189,7 +189,7 @@ public class EnterGame : MonoBehaviour
 		ES2.Save<bool>(tableroEspacial.isOn, "TableroEspacial");
 		ES2.Save<bool>(tableroOtonyo.isOn, "TableroOtonyo");
 
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < GooseGame.kNumberOfPlayers; i++)
 		{
 			ES2.Save<bool>(playersMenus[i].cpu.isOn, "player" + i + "cpu");
 			ES2.Save<bool>(playersMenus[i].desactivado.isOn, "player" + i + "desactivado");

@@ -3,7 +3,7 @@ public class GameOptionsPacket
 	/// <summary>
 	/// Four fixed seats, filled in seat order by the menu.
 	/// </summary>
-	public PlayerInfo[] playersInfo = new PlayerInfo[4];
+	public PlayerInfo[] playersInfo = new PlayerInfo[GooseGame.kNumberOfPlayers];
 	public bool dadoDefault = true;
 	public bool laberintoDefault = true;
 	public bool ocaDefault = true;

@@ -28,11 +28,11 @@ public static class Global {
 	private static string idioma;
 	
 	//myToggleGroup
-	private static int[] tipoDeDado = new int[4];
+	private static int[] tipoDeDado = new int[GooseGame.kNumberOfPlayers];
 	/// <summary>
 	/// Indexed by player number 0 to 3; an index outside that range throws.
 	/// </summary>
-	private static int[] tipoDeJugador = new int[4];
+	private static int[] tipoDeJugador = new int[GooseGame.kNumberOfPlayers];
 	
 	public static string GetIdioma()
 	{
